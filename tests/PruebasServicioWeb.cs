@@ -10,7 +10,7 @@ namespace Aldevel.Remoting.Articulo1.Tests
 	/// </summary>
 	public class PruebasServicioWeb
 	{
-		const int Filas = 5;
+		const int Filas = PruebasRemoting.Filas;
 
 		[Fact]
 		public void RetornarObjeto ()
@@ -33,12 +33,8 @@ namespace Aldevel.Remoting.Articulo1.Tests
 			leido.ReadXml ( new StringReader ( objeto.RetornarDatosDataSet ( atributos , Filas ) ) );
 			DataSet ds = objeto.RetornarDataSet ( atributos , Filas );
 
-			foreach ( DataTable tabla in new DataTable[] { leido.Tables[0] , ds.Tables[0] } )
-			{
-				Assert.Equal ( Filas , tabla.Rows.Count );
-				Assert.Equal ( "Nombre " + Filas , tabla.Rows[Filas - 1]["Nombre"] );
-				Assert.Equal ( atributos ? MappingType.Attribute : MappingType.Element , tabla.Columns["Nombre"].ColumnMapping );
-			}
+			PruebasRemoting.ComprobarFilas ( leido.Tables[0] , atributos );
+			PruebasRemoting.ComprobarFilas ( ds.Tables[0] , atributos );
 		}
 
 		[Fact]

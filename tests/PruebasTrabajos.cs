@@ -47,7 +47,7 @@ namespace Aldevel.Remoting.Articulo1.Tests
 	[Collection ( "Servidor" )]
 	public class PruebasRemoting
 	{
-		const int Filas = 5;
+		internal const int Filas = 5;
 		readonly Arranque m_arranque;
 
 		public PruebasRemoting ( Arranque arranque )
@@ -55,7 +55,7 @@ namespace Aldevel.Remoting.Articulo1.Tests
 			m_arranque = arranque;
 		}
 
-		static void ComprobarFilas ( DataTable tabla , bool atributos = false )
+		internal static void ComprobarFilas ( DataTable tabla , bool atributos = false )
 		{
 			Assert.Equal ( Filas , tabla.Rows.Count );
 			Assert.Equal ( "Nombre 1" , tabla.Rows[0]["Nombre"] );
