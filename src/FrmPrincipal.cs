@@ -392,82 +392,96 @@ namespace Aldevel.Remoting.Articulo1.Client
 		{
 			this.Cursor = Cursors.WaitCursor;
 
-			ObjetoRemoto objeto = new ObjetoRemoto ();
+			try
+			{
+				ObjetoRemoto objeto = new ObjetoRemoto ();
 
-			Desconectado desconectado = objeto.RetornarObjeto ();
+				Desconectado desconectado = objeto.RetornarObjeto ();
 
-			this.Cursor = Cursors.Default;
+				this.Cursor = Cursors.Default;
 
-			MessageBox.Show ( this , "Recibido objeto. Nombre = "  + desconectado.Nombre + " " + desconectado.Apellidos , "Objeto suelto" );
+				MessageBox.Show ( this , "Recibido objeto. Nombre = "  + desconectado.Nombre + " " + desconectado.Apellidos , "Objeto suelto" );
+			}
+			finally
+			{
+				this.Cursor = Cursors.Default;
+			}
 		}
 
 		private void cmdColeccionObjetos_Click(object sender, System.EventArgs e)
 		{
 			this.Cursor = Cursors.WaitCursor;
 
-			DateTime tInicio = DateTime.Now ;
-
-			ObjetoRemoto objeto = new ObjetoRemoto ();
-
-			ArrayList coleccionObjetos = 
-				objeto.RetornarColeccion ( Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) );
-
-			DateTime tFin = DateTime.Now ;
-
-			TimeSpan d = tFin.Subtract ( tInicio );
-
-			this.dg.DataSource = null;
-
-			this.Cursor = Cursors.Default;
-
-			MessageBox.Show ( this , "Recibida colección de objetos : " + coleccionObjetos.Count + " objetos" , "Colección de objetos" );
-
-			MessageBox.Show ( this , d.TotalMilliseconds.ToString () , "Tiempo requerido" , MessageBoxButtons.OK , MessageBoxIcon.Information );
-
-			DataGridTableStyle tableStyle = new DataGridTableStyle();
-
-			tableStyle.MappingName = "ArrayList";
-
-			tableStyle.AlternatingBackColor = Color.FloralWhite;
-
-			DataGridTextBoxColumn tsColumn = new DataGridTextBoxColumn();
-
-			tsColumn.MappingName = "Nombre";
-			tsColumn.HeaderText = "Nombre";
-
-			tableStyle.GridColumnStyles.Add(tsColumn);
-
-			tsColumn = new DataGridTextBoxColumn();
-
-			tsColumn.MappingName = "Apellidos";
-			tsColumn.HeaderText = "Apellidos";
-
-			tableStyle.GridColumnStyles.Add(tsColumn);
-
-			DataGridBoolColumn bsColumn = new DataGridBoolColumn();
-
-			bsColumn.ReadOnly = true;
-			bsColumn.MappingName = "Casado";
-			bsColumn.HeaderText = "Casado";
-
-			tableStyle.GridColumnStyles.Add ( bsColumn );	
-
-			tsColumn = new DataGridTextBoxColumn();
-
-			tsColumn.MappingName = "FechaNacimiento";
-			tsColumn.HeaderText = "Fecha de nacimiento";
-			tsColumn.Format = "D";
-			tsColumn.ReadOnly = true;
-
-			tableStyle.GridColumnStyles.Add(tsColumn);			
-
 			try
 			{
-				this.dg.TableStyles.Add ( tableStyle );
-			}
-			catch{}
+				DateTime tInicio = DateTime.Now ;
 
-			this.dg.DataSource = coleccionObjetos;
+				ObjetoRemoto objeto = new ObjetoRemoto ();
+
+				ArrayList coleccionObjetos = 
+					objeto.RetornarColeccion ( Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) );
+
+				DateTime tFin = DateTime.Now ;
+
+				TimeSpan d = tFin.Subtract ( tInicio );
+
+				this.dg.DataSource = null;
+
+				this.Cursor = Cursors.Default;
+
+				MessageBox.Show ( this , "Recibida colección de objetos : " + coleccionObjetos.Count + " objetos" , "Colección de objetos" );
+
+				MessageBox.Show ( this , d.TotalMilliseconds.ToString () , "Tiempo requerido" , MessageBoxButtons.OK , MessageBoxIcon.Information );
+
+				DataGridTableStyle tableStyle = new DataGridTableStyle();
+
+				tableStyle.MappingName = "ArrayList";
+
+				tableStyle.AlternatingBackColor = Color.FloralWhite;
+
+				DataGridTextBoxColumn tsColumn = new DataGridTextBoxColumn();
+
+				tsColumn.MappingName = "Nombre";
+				tsColumn.HeaderText = "Nombre";
+
+				tableStyle.GridColumnStyles.Add(tsColumn);
+
+				tsColumn = new DataGridTextBoxColumn();
+
+				tsColumn.MappingName = "Apellidos";
+				tsColumn.HeaderText = "Apellidos";
+
+				tableStyle.GridColumnStyles.Add(tsColumn);
+
+				DataGridBoolColumn bsColumn = new DataGridBoolColumn();
+
+				bsColumn.ReadOnly = true;
+				bsColumn.MappingName = "Casado";
+				bsColumn.HeaderText = "Casado";
+
+				tableStyle.GridColumnStyles.Add ( bsColumn );	
+
+				tsColumn = new DataGridTextBoxColumn();
+
+				tsColumn.MappingName = "FechaNacimiento";
+				tsColumn.HeaderText = "Fecha de nacimiento";
+				tsColumn.Format = "D";
+				tsColumn.ReadOnly = true;
+
+				tableStyle.GridColumnStyles.Add(tsColumn);			
+
+				try
+				{
+					this.dg.TableStyles.Add ( tableStyle );
+				}
+				catch{}
+
+				this.dg.DataSource = coleccionObjetos;
+			}
+			finally
+			{
+				this.Cursor = Cursors.Default;
+			}
  
 		}
 
@@ -475,35 +489,42 @@ namespace Aldevel.Remoting.Articulo1.Client
 		{
 			this.Cursor = Cursors.WaitCursor;
 
-			// Conexión al objeto remoto
-			ObjetoRemoto objeto = new ObjetoRemoto ();
+			try
+			{
+				// Conexión al objeto remoto
+				ObjetoRemoto objeto = new ObjetoRemoto ();
 
-			string datos ;
+				string datos ;
 
-			if ( this.m_chkAttr.Checked )
-				//Sólo los datos en xml de bb.dd.
-				datos = objeto.RetornarDatosDataSet2 ( Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) );
-			else
-				//Sólo los datos en xml de bb.dd.
-				datos = objeto.RetornarDatosDataSet ( Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) );
+				if ( this.m_chkAttr.Checked )
+					//Sólo los datos en xml de bb.dd.
+					datos = objeto.RetornarDatosDataSet2 ( Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) );
+				else
+					//Sólo los datos en xml de bb.dd.
+					datos = objeto.RetornarDatosDataSet ( Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) );
 
-			// Olvidemos el anterior
-			this.dg.DataSource = null;
+				// Olvidemos el anterior
+				this.dg.DataSource = null;
 
-			this.Cursor = Cursors.Default;
+				this.Cursor = Cursors.Default;
 			
-			MessageBox.Show ( this , "Recibidos datos de DataSet : " + datos.Length + " caracteres" , "Datos de DataSet" );
+				MessageBox.Show ( this , "Recibidos datos de DataSet : " + datos.Length + " caracteres" , "Datos de DataSet" );
 
-			DataSet ds = new DataSet ();
+				DataSet ds = new DataSet ();
 
-			XmlReaderSettings settings = new XmlReaderSettings ();
-			settings.DtdProcessing = DtdProcessing.Prohibit;
-			settings.XmlResolver = null;
+				XmlReaderSettings settings = new XmlReaderSettings ();
+				settings.DtdProcessing = DtdProcessing.Prohibit;
+				settings.XmlResolver = null;
 
-			ds.ReadXml ( XmlReader.Create ( new StringReader (datos) , settings ) );
+				ds.ReadXml ( XmlReader.Create ( new StringReader (datos) , settings ) );
 
-			this.dg.DataSource = ds;
-			this.dg.DataMember = ds.Tables[0].TableName;
+				this.dg.DataSource = ds;
+				this.dg.DataMember = ds.Tables[0].TableName;
+			}
+			finally
+			{
+				this.Cursor = Cursors.Default;
+			}
 			
 		}
 
@@ -511,35 +532,42 @@ namespace Aldevel.Remoting.Articulo1.Client
 		{
 			this.Cursor = Cursors.WaitCursor;
 
-			DateTime tInicio = DateTime.Now ;
+			try
+			{
+				DateTime tInicio = DateTime.Now ;
 
-			// Conexión al objeto remoto
-			ObjetoRemoto objeto = new ObjetoRemoto ();
+				// Conexión al objeto remoto
+				ObjetoRemoto objeto = new ObjetoRemoto ();
 
-			DataSet ds ;
+				DataSet ds ;
 
-			if ( this.m_chkAttr.Checked )
-				// Solicitamos un dataset ...
-				ds = objeto.RetornarDataSet2 ( Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) ); 
-			else
-				// Solicitamos un dataset ...
-				ds = objeto.RetornarDataSet ( Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) ); 
+				if ( this.m_chkAttr.Checked )
+					// Solicitamos un dataset ...
+					ds = objeto.RetornarDataSet2 ( Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) ); 
+				else
+					// Solicitamos un dataset ...
+					ds = objeto.RetornarDataSet ( Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) ); 
 
-			DateTime tFin = DateTime.Now ;
+				DateTime tFin = DateTime.Now ;
 
-			TimeSpan d = tFin.Subtract ( tInicio );
+				TimeSpan d = tFin.Subtract ( tInicio );
 
-			// Olvidemos el anterior
-			this.dg.DataSource = null;
+				// Olvidemos el anterior
+				this.dg.DataSource = null;
 
-			this.Cursor = Cursors.Default;
+				this.Cursor = Cursors.Default;
 
-			MessageBox.Show ( this , "Recibido DataSet" , "DataSet completo" );
+				MessageBox.Show ( this , "Recibido DataSet" , "DataSet completo" );
 
-			MessageBox.Show ( this , d.TotalMilliseconds.ToString () , "Tiempo requerido" , MessageBoxButtons.OK , MessageBoxIcon.Information );
+				MessageBox.Show ( this , d.TotalMilliseconds.ToString () , "Tiempo requerido" , MessageBoxButtons.OK , MessageBoxIcon.Information );
 
-			this.dg.DataSource = ds;
-			this.dg.DataMember = ds.Tables[0].TableName;
+				this.dg.DataSource = ds;
+				this.dg.DataMember = ds.Tables[0].TableName;
+			}
+			finally
+			{
+				this.Cursor = Cursors.Default;
+			}
 
 		}
 
@@ -604,34 +632,41 @@ namespace Aldevel.Remoting.Articulo1.Client
 		{
 			this.Cursor = Cursors.WaitCursor;
 
-			DateTime tInicio = DateTime.Now ;
+			try
+			{
+				DateTime tInicio = DateTime.Now ;
 
-			// Conexión al objeto remoto
-			ObjetoRemoto objeto = new ObjetoRemoto ();
+				// Conexión al objeto remoto
+				ObjetoRemoto objeto = new ObjetoRemoto ();
 
-			DataSetSurrogate ds ;
+				DataSetSurrogate ds ;
 
-			// Solicitamos un dataset surrogate ...
-			ds = objeto.RetornarDSSurrogate ( Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) ); 
+				// Solicitamos un dataset surrogate ...
+				ds = objeto.RetornarDSSurrogate ( Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) ); 
 
-			// El surrogate construye el dataset
-			DataSet dsConstruido = ds.ConvertToDataSet () ;
+				// El surrogate construye el dataset
+				DataSet dsConstruido = ds.ConvertToDataSet () ;
 
-			DateTime tFin = DateTime.Now ;
+				DateTime tFin = DateTime.Now ;
 
-			TimeSpan d = tFin.Subtract ( tInicio );
+				TimeSpan d = tFin.Subtract ( tInicio );
 
-			// Olvidemos el anterior
-			this.dg.DataSource = null;
+				// Olvidemos el anterior
+				this.dg.DataSource = null;
 
-			this.Cursor = Cursors.Default;
+				this.Cursor = Cursors.Default;
 
-			MessageBox.Show ( this , "Recibido DataSet" , "DataSet Surrogate" );
+				MessageBox.Show ( this , "Recibido DataSet" , "DataSet Surrogate" );
 
-			MessageBox.Show ( this , d.TotalMilliseconds.ToString() , "Tiempo requerido" , MessageBoxButtons.OK , MessageBoxIcon.Information );
+				MessageBox.Show ( this , d.TotalMilliseconds.ToString() , "Tiempo requerido" , MessageBoxButtons.OK , MessageBoxIcon.Information );
 
-			this.dg.DataSource = dsConstruido;
-			this.dg.DataMember = dsConstruido.Tables[0].TableName;
+				this.dg.DataSource = dsConstruido;
+				this.dg.DataMember = dsConstruido.Tables[0].TableName;
+			}
+			finally
+			{
+				this.Cursor = Cursors.Default;
+			}
 
 		}
 
@@ -649,31 +684,38 @@ namespace Aldevel.Remoting.Articulo1.Client
         {
             this.Cursor = Cursors.WaitCursor;
 
-            DateTime tInicio = DateTime.Now;
+            try
+            {
+                DateTime tInicio = DateTime.Now;
 
-            // Conexión al objeto remoto
-            ObjetoRemoto objeto = new ObjetoRemoto();
+                // Conexión al objeto remoto
+                ObjetoRemoto objeto = new ObjetoRemoto();
 
-            DataSet ds;
-            // Solicitamos un dataset con un typed dataset...
-            ds = objeto.RetornarTypedDataSet(Convert.ToInt32(this.m_lstNumeroElementos.Text));
+                DataSet ds;
+                // Solicitamos un dataset con un typed dataset...
+                ds = objeto.RetornarTypedDataSet(Convert.ToInt32(this.m_lstNumeroElementos.Text));
 
-            DateTime tFin = DateTime.Now;
+                DateTime tFin = DateTime.Now;
 
-            TimeSpan d = tFin.Subtract(tInicio);
+                TimeSpan d = tFin.Subtract(tInicio);
 
-            // Olvidemos el anterior
-            this.dg.DataSource = null;
+                // Olvidemos el anterior
+                this.dg.DataSource = null;
 
-            this.Cursor = Cursors.Default;
+                this.Cursor = Cursors.Default;
 
-            MessageBox.Show(this, "Recibido DataSet", "DataSet completo");
+                MessageBox.Show(this, "Recibido DataSet", "DataSet completo");
 
-            MessageBox.Show(this, d.TotalMilliseconds.ToString(),
-                "Tiempo requerido", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(this, d.TotalMilliseconds.ToString(),
+                    "Tiempo requerido", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-            this.dg.DataSource = ds;
-            this.dg.DataMember = ds.Tables[0].TableName;
+                this.dg.DataSource = ds;
+                this.dg.DataMember = ds.Tables[0].TableName;
+            }
+            finally
+            {
+                this.Cursor = Cursors.Default;
+            }
 
         }
 
