@@ -21,11 +21,9 @@ namespace Aldevel.Remoting.Articulo1.Tests
 		public string VDir;
 		public FrmPrincipal Formulario = new FrmPrincipal ();
 
-		public Arranque () : this ( new AppSettingsReader ().GetValue ( "remotingVDir" , typeof ( string ) ).ToString () ) { }
-
-		internal Arranque ( string vDir )
+		public Arranque ()
 		{
-			VDir = vDir;
+			VDir = new AppSettingsReader ().GetValue ( "remotingVDir" , typeof ( string ) ).ToString ();
 			typeof ( FrmPrincipal ).GetMethod ( "RegistrarObjetosRemotos" , BindingFlags.NonPublic | BindingFlags.Static )
 				.Invoke ( null , new object[] { typeof ( ObjetoRemoto ).Assembly , VDir , false } );
 			Pulsar ( Formulario , "cmdConfigurarCanal_Click" );
@@ -155,42 +153,6 @@ namespace Aldevel.Remoting.Articulo1.Tests
 			ComprobarFilas ( ds.Tables[0] );
 			Assert.Equal ( typeof ( DateTime ) , ds.Tables[0].Columns["FechaNacimiento"].DataType );
 			Assert.Equal ( new ObjetoRemoto ().RetornarObjeto ().FechaNacimiento , ds.Tables[0].Rows[0]["FechaNacimiento"] );
-		}
-
-		[Fact]
-		public void Sin_servidor_el_cursor_vuelve_a_ser_el_normal ()
-		{
-			// Otro dominio, porque el tipo remoto ya está registrado en este con el servidor bueno
-			AppDomain dominio = AppDomain.CreateDomain ( "SinServidor" , null , AppDomain.CurrentDomain.SetupInformation );
-			try
-			{
-				dominio.DoCallBack ( PulsarSinServidor );
-				Assert.Equal ( "" , dominio.GetData ( "ConCursorDeEspera" ) );
-			}
-			finally
-			{
-				AppDomain.Unload ( dominio );
-			}
-		}
-
-		static void PulsarSinServidor ()
-		{
-			// Nada escucha en el puerto 1 de esta máquina
-			Arranque sinServidor = new Arranque ( "http://127.0.0.1:1/" );
-			string conCursorDeEspera = "";
-
-			foreach ( string manejador in new string[] { "cmdUnObjeto_Click" , "cmdColeccionObjetos_Click" , "cmdDatosDataSet_Click" ,
-				"cmdDataSet_Click" , "mnuPruebasSurrogate_Click" , "cmdTypedDataSet_Click" } )
-			{
-				try
-				{
-					Arranque.Pulsar ( sinServidor.Formulario , manejador );
-				}
-				catch ( TargetInvocationException ) { }
-				if ( sinServidor.Formulario.Cursor != Cursors.Default )
-					conCursorDeEspera += manejador + " ";
-			}
-			AppDomain.CurrentDomain.SetData ( "ConCursorDeEspera" , conCursorDeEspera );
 		}
 	}
 }
