@@ -369,7 +369,7 @@ namespace Aldevel.Remoting.Articulo1.Client
 
 				IServerChannelSinkProvider sinkServidorSerializador = new BinaryServerFormatterSinkProvider ();
 
-				IChannel canalHTTP = new HttpChannel ( (IDictionary)props ,sinkSerializador ,sinkServidorSerializador );
+				IChannel canalHTTP = new HttpChannel ( props ,sinkSerializador ,sinkServidorSerializador );
 
 				ChannelServices.RegisterChannel ( canalHTTP );
 
