@@ -608,7 +608,7 @@ namespace Aldevel.Remoting.Articulo1.Client
 			bAttr = this.m_chkAttr.Checked ;
 
 			// Solicitamos los datos del dataset ...
-			string strds = objeto.RetornarDatosDataSet( bAttr, Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) ) ; 
+			objeto.RetornarDatosDataSet( bAttr, Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) ) ; 
 			// Solicitamos un dataset ...
 			DataSet ds = objeto.RetornarDataSet ( bAttr , Convert.ToInt32 ( this.m_lstNumeroElementos.Text ) ); 
 
